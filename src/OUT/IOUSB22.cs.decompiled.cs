@@ -173,7 +173,7 @@ namespace GenericHIDSimpleDemo
             this.MinimizeBox = false;
             this.Name = "Form1";
             this.ShowIcon = false;
-            this.StartPosition = FormStartPosition.CenterScreen;
+            this.StartPosition = FormStartPosition.Manual;
             this.Text = "出力操作";
             this.Load += new EventHandler(this.Form1_Load);
             this.FormClosing += new FormClosingEventHandler(this.Form1_FormClosing);
