@@ -39,11 +39,7 @@ namespace GenericHIDSimpleDemo
         {
             if (this.components != null)
             {
-                IDisposable local = this.components;
-                if (local != null)
-                {
-                    local.Dispose();
-                }
+                this.components.Dispose();
             }
         }
 
@@ -74,25 +70,19 @@ namespace GenericHIDSimpleDemo
         private void Form1_Load(object sender, EventArgs e)
         {
             StreamReader iniFile = null;
-            Exception ee;
             string buf1 = null;
             string buf2 = null;
-            ee = null;
-            Point point;
             try
             {
                 iniFile = new StreamReader("./iousb.ini");
                 buf1 = iniFile.ReadLine();
                 buf2 = iniFile.ReadLine();
                 iniFile.Close();
-                point = new Point(int.Parse(buf1), int.Parse(buf2));
-                this.Location = point;
+                this.Location = new Point(int.Parse(buf1), int.Parse(buf2));
             }
-            catch (Exception exception1)
+            catch (Exception)
             {
-                ee = exception1;
-                point = new Point(100, 100);
-                this.Location = point;
+                this.Location = new Point(100, 100);
             }
         }
 
