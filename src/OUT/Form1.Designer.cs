@@ -4,7 +4,6 @@ namespace GenericHIDSimpleDemo
     using System.ComponentModel;
     using System.Drawing;
     using System.IO;
-    using System.Runtime.InteropServices;
     using System.Windows.Forms;
 
     public partial class Form1 : Form
@@ -48,7 +47,7 @@ namespace GenericHIDSimpleDemo
             this.Close();
         }
 
-        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        protected override void Dispose(bool disposing)
         {
             if (disposing)
             {
